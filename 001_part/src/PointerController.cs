@@ -14,7 +14,7 @@ public class PointerController : MonoBehaviour
     void Start()
     {
         // The shared variable could still hold a mirror from an earlier scene.
-        _mirrorToRotate.SetValue(null);
+        _mirrorToRotate.SetValue((GameObject)null);
     }
     void Update()
     {
@@ -27,7 +27,7 @@ public class PointerController : MonoBehaviour
 
         if (!Physics.Raycast(ray, out hit))
         {
-            _mirrorToRotate.SetValue(null);
+            _mirrorToRotate.SetValue((GameObject)null);
             return;
         }
 
@@ -45,7 +45,7 @@ public class PointerController : MonoBehaviour
         }
         else
         {
-            _mirrorToRotate.SetValue(null);
+            _mirrorToRotate.SetValue((GameObject)null);
         }
     }
 }
