@@ -27,13 +27,13 @@ public class GameController : MonoBehaviour
     }
 
     private void Update() {
-        // buttonPressed makes sure only one win or lose event is ever raised, whether it comes
-        // from the click or the timeout.
+        // buttonPressed, with the timeout stopped on a click, makes sure only one win or lose event
+        // is ever raised, whether it comes from the click or the timeout.
         if (!buttonPressed && Input.GetMouseButtonDown(0)) {
             buttonPressed = true;
+            StopAllCoroutines();
             if (CalculateAlignment()) {
                 winEvent.Raise();
-                StopAllCoroutines();
             } else {
                 loseEvent.Raise();
             }
