@@ -135,9 +135,8 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random source = new System.Random();
+        static readonly System.Random source = new System.Random();
 
-        public static void InitState(int seed) => source = new System.Random(seed);
         public static float value => (float)source.NextDouble();
         public static float Range(float min, float max) => min + value * (max - min);
     }
