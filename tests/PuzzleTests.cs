@@ -107,7 +107,7 @@ public class PuzzleTests
         Run("click 10 10");
         var (turns, stops) = (Count(Program.MirrorTurn), Count(Program.StopAudio));
         var turn = Find<AudioManager>().AudioSources["turn"];
-        Program.Run("hold left 0.2");
+        Run("hold left 0.2");
         Assert.InRange(Angle("Mirror2"), 51, 52.5f);
         Assert.Equal((1, 1, true, true), (turns(), stops(), turn.isPlaying, turn.mute));
         Run("hold left 2");
