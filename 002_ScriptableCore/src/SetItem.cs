@@ -25,7 +25,7 @@ namespace ScriptableCore
 
         private void OnEnable()
         {
-            set.Add(item);
+            if (item != null) set.Add(item);
         }
 
         private void OnDisable()
