@@ -18,7 +18,8 @@ public class TextPrompter : MonoBehaviour
 
         // Marks a break before every ">" so each ">" starts a new page.
         contents = contents.Replace(">", "|>");
-        // Keeps "> >" on one page instead of splitting it.
+        // Drops the break before the first ">" of "> >", so a story that opens with "> >" shows a
+        // "> " page first instead of an empty one.
         contents = contents.Replace("|> |>", "> |>");
         lines = contents.Split('|');
 
