@@ -19,11 +19,11 @@ public class GameController : MonoBehaviour
 
     private void Start() {
         // The same alignment time is shared by all planets, so they cross the centre together.
-        // With c = 16, the click must land within roughly 16 seconds.
-        float c = Random.Range(15f, 18f);
-        for (int i = 0; i < planets.Length; i++) planets[i].Setup(c);
+        // With timeToAlignment = 16, the click must land within roughly 16 seconds.
+        float timeToAlignment = Random.Range(15f, 18f);
+        for (int i = 0; i < planets.Length; i++) planets[i].Setup(timeToAlignment);
         // If there is no click within 10 seconds after alignment, the round counts as lost.
-        StartCoroutine(Stop(c));
+        StartCoroutine(Stop(timeToAlignment));
     }
 
     private void Update() {
